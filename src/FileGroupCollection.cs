@@ -31,15 +31,15 @@ namespace torneTec.Veos.Common.Components.BuildManager
 		}
 
 		/// <inheritdoc />
-		public IFileGroup SourceFiles => this.groups[0];
+		public IFileGroup SourceFiles => this.groups[(int)CodeFileFormat.Source];
 
 		/// <inheritdoc />
-		public IFileGroup LibraryFiles => this.groups[1];
+		public IFileGroup LibraryFiles => this.groups[(int)CodeFileFormat.Library];
 
 		/// <inheritdoc />
-		public IFileGroup ObjectFiles => this.groups[2];
+		public IFileGroup ObjectFiles => this.groups[(int)CodeFileFormat.Object];
 
 		/// <inheritdoc />
-		public IFileGroup AssemblerFiles => this.groups[3];
+		public IFileGroup AssemblerFiles => this.groups[(int)CodeFileFormat.Assembler];
 	}
 }
