@@ -168,10 +168,9 @@ namespace torneTec.Veos.Common.Components.BuildManager
 		/// </summary>
 		public void StopBuild()
 		{
-			BuildProcess running = this.process;
-			if (running != null)
+			if (this.process != null)
 			{
-				running.StopBuildRequest = true;
+				this.process.StopBuildRequest = true;
 			}
 		}
 	}
